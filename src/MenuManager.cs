@@ -148,9 +148,10 @@ public class MenuManager : MonoBehaviour {
 								GameObject.Find ("AdCallerObject").GetComponent<AdCallerScript> ().destroyBanner ();
 						}
 						if (GUI.Button (new Rect (Screen.width * 0.135f, Screen.height * 0.325f, Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, menuSkin.customStyles [6])) {
-								// Level N unlocks once LevelsDone is at least N-1; the first level
-								// is always open.
-								if (PlayerPrefs.GetInt ("LevelsDone") >= 1) {
+								// LevelsDone holds the build index of the last level cleared, so
+								// level N unlocks once it is at least N; the first level is always
+								// open.
+								if (PlayerPrefs.GetInt ("LevelsDone") >= 2) {
 										Application.LoadLevel (3);
 										Load ();
 										GameObject.Find ("AdCallerObject").GetComponent<AdCallerScript> ().destroyBanner ();
@@ -162,7 +163,7 @@ public class MenuManager : MonoBehaviour {
 								Invoke ("LockFalse", 2);
 						}
 						if (GUI.Button (new Rect (Screen.width * 0.135f, Screen.height * 0.45f, Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, menuSkin.customStyles [7])) {
-								if (PlayerPrefs.GetInt ("LevelsDone") >= 2) {
+								if (PlayerPrefs.GetInt ("LevelsDone") >= 3) {
 										Application.LoadLevel (4);
 										Load ();
 										GameObject.Find ("AdCallerObject").GetComponent<AdCallerScript> ().destroyBanner ();
@@ -172,7 +173,7 @@ public class MenuManager : MonoBehaviour {
 								Invoke ("LockFalse", 2);
 						}
 						if (GUI.Button (new Rect (Screen.width * 0.135f, Screen.height * 0.575f, Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, menuSkin.customStyles [8])) {
-								if (PlayerPrefs.GetInt ("LevelsDone") >= 3) {
+								if (PlayerPrefs.GetInt ("LevelsDone") >= 4) {
 										Application.LoadLevel (5);
 										Load ();
 										GameObject.Find ("AdCallerObject").GetComponent<AdCallerScript> ().destroyBanner ();
@@ -182,7 +183,7 @@ public class MenuManager : MonoBehaviour {
 								Invoke ("LockFalse", 2);
 						}
 						if (GUI.Button (new Rect (Screen.width * 0.135f, Screen.height * 0.7f, Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, menuSkin.customStyles [9])) {
-								if (PlayerPrefs.GetInt ("LevelsDone") >= 4) {
+								if (PlayerPrefs.GetInt ("LevelsDone") >= 5) {
 										Application.LoadLevel (6);
 										Load ();
 										GameObject.Find ("AdCallerObject").GetComponent<AdCallerScript> ().destroyBanner ();
@@ -193,7 +194,7 @@ public class MenuManager : MonoBehaviour {
 						}
 		
 						if (GUI.Button (new Rect (Screen.width * 0.38f, Screen.height * 0.2f, Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, menuSkin.customStyles [17])) {
-								if (PlayerPrefs.GetInt ("LevelsDone") >= 5) {
+								if (PlayerPrefs.GetInt ("LevelsDone") >= 6) {
 										Application.LoadLevel (7);
 										Load ();
 										GameObject.Find ("AdCallerObject").GetComponent<AdCallerScript> ().destroyBanner ();
@@ -203,7 +204,7 @@ public class MenuManager : MonoBehaviour {
 								Invoke ("LockFalse", 2);
 						}
 						if (GUI.Button (new Rect (Screen.width * 0.38f, Screen.height * 0.325f, Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, menuSkin.customStyles [18])) {
-								if (PlayerPrefs.GetInt ("LevelsDone") >= 6) {
+								if (PlayerPrefs.GetInt ("LevelsDone") >= 7) {
 										Application.LoadLevel (8);
 										Load ();
 										GameObject.Find ("AdCallerObject").GetComponent<AdCallerScript> ().destroyBanner ();
@@ -213,7 +214,7 @@ public class MenuManager : MonoBehaviour {
 								Invoke ("LockFalse", 2);
 						}
 						if (GUI.Button (new Rect (Screen.width * 0.38f, Screen.height * 0.45f, Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, menuSkin.customStyles [19])) {
-								if (PlayerPrefs.GetInt ("LevelsDone") >= 7) {
+								if (PlayerPrefs.GetInt ("LevelsDone") >= 8) {
 										Application.LoadLevel (9);
 										Load ();
 										GameObject.Find ("AdCallerObject").GetComponent<AdCallerScript> ().destroyBanner ();
@@ -223,7 +224,7 @@ public class MenuManager : MonoBehaviour {
 								Invoke ("LockFalse", 2);
 						}
 						if (GUI.Button (new Rect (Screen.width * 0.38f, Screen.height * 0.575f, Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, menuSkin.customStyles [20])) {
-								if (PlayerPrefs.GetInt ("LevelsDone") >= 8) {
+								if (PlayerPrefs.GetInt ("LevelsDone") >= 9) {
 										Application.LoadLevel (10);
 										Load ();
 										GameObject.Find ("AdCallerObject").GetComponent<AdCallerScript> ().destroyBanner ();
@@ -233,7 +234,7 @@ public class MenuManager : MonoBehaviour {
 								Invoke ("LockFalse", 2);
 						}
 						if (GUI.Button (new Rect (Screen.width * 0.38f, Screen.height * 0.7f, Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, menuSkin.customStyles [21])) {
-								if (PlayerPrefs.GetInt ("LevelsDone") >= 9) {
+								if (PlayerPrefs.GetInt ("LevelsDone") >= 10) {
 										Application.LoadLevel (11);
 										Load ();
 										GameObject.Find ("AdCallerObject").GetComponent<AdCallerScript> ().destroyBanner ();
@@ -274,10 +275,9 @@ public class MenuManager : MonoBehaviour {
 
 						if (PlayerPrefs.GetInt ("Sound") == 0) {
 								if (GUI.Button (new Rect (Screen.width * 0.38f, Screen.height * 0.475f, Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, menuSkin.customStyles [15])) {
-										// Only the saved preference changes here; AudioListener
-										// volume is applied in Start, so the new value takes
-										// effect the next time this menu starts.
+										// The saved preference is applied again in Start.
 										PlayerPrefs.SetInt ("Sound", 1);
+										AudioListener.volume = 0;
 		
 								}
 
@@ -285,7 +285,7 @@ public class MenuManager : MonoBehaviour {
 						} else if (PlayerPrefs.GetInt ("Sound") == 1) {
 								if (GUI.Button (new Rect (Screen.width * 0.38f, Screen.height * 0.475f, Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, menuSkin.customStyles [16])) {
 										PlayerPrefs.SetInt ("Sound", 0);
-		
+										AudioListener.volume = 1;
 								}
 						}
 						if (GUI.Button (new Rect (Screen.width * 0.38f, Screen.height * 0.65f, Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, menuSkin.customStyles [10])) {
