@@ -186,7 +186,7 @@ namespace UnityEngine {
 		public static float deltaTime { get { return Engine.FrameTime * timeScale; } }
 	}
 
-	public enum KeyCode { None, Escape, Space, Return }
+	public enum KeyCode { None, Escape, Space }
 
 	public static class Input {
 		// A click is a tap on the screen, which counts as a key.
