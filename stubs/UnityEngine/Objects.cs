@@ -150,7 +150,7 @@ namespace UnityEngine {
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 	}
 
-	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8 }
+	public enum RigidbodyConstraints { FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8 }
 
 	public class Rigidbody : Component {
 		public bool useGravity = true;
