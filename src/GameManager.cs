@@ -202,8 +202,11 @@ public class GameManager : MonoBehaviour {
 			}
 
 			// This runs on every OnGUI call while the menu is up. It stores the build index, not
-			// the number in the scene name.
-			PlayerPrefs.SetInt("LevelsDone",Application.loadedLevel);
+			// the number in the scene name, and only raises it, so replaying an earlier level
+			// keeps the progress made.
+			if (Application.loadedLevel > PlayerPrefs.GetInt("LevelsDone")) {
+				PlayerPrefs.SetInt("LevelsDone",Application.loadedLevel);
+			}
 		}	
 
 		//if pause button is clicked

@@ -105,15 +105,17 @@ public class MenuManager : MonoBehaviour {
 
 
 				if (GUI.Button (new Rect (Screen.width * 0.1f, Screen.height * 0.7f, Screen.width * 0.11f, Screen.width * 0.11f), string.Empty, leaderguiSkin.customStyles [1])) {
-						// Authenticate is asynchronous, so the leaderboard UI may open before
-						// sign-in completes.
+						// Authenticate is asynchronous, so the leaderboard UI opens once sign-in
+						// completes.
 						if (!Social.localUser.authenticated) {
 								Social.localUser.Authenticate ((bool success) => {
-									
-
+										if (success) {
+												Social.ShowLeaderboardUI ();
+										}
 								});
+						} else {
+								Social.ShowLeaderboardUI ();
 						}
-						Social.ShowLeaderboardUI ();
 
 						GoogleAnalyticsV3.instance.LogEvent("Gladiator Game","Main Menu","Leaderboard Button",1);
 				}
@@ -121,11 +123,13 @@ public class MenuManager : MonoBehaviour {
 				if (GUI.Button (new Rect (Screen.width * 0.01f, Screen.height * 0.55f, Screen.width * 0.11f, Screen.width * 0.11f), string.Empty, leaderguiSkin.customStyles [0])) {
 						if (!Social.localUser.authenticated) {
 								Social.localUser.Authenticate ((bool success) => {
-								
-
+										if (success) {
+												Social.ShowAchievementsUI ();
+										}
 								});
+						} else {
+								Social.ShowAchievementsUI ();
 						}
-						Social.ShowAchievementsUI ();
 
 						GoogleAnalyticsV3.instance.LogEvent("Gladiator Game","Main Menu","Achievement Button",1);
 				}

@@ -42,8 +42,8 @@ public class PatrolingEnemy : MonoBehaviour
 				// Gravity is off, so movement comes only from the position writes in Update.
 				gameObject.rigidbody.useGravity = false;
 				rigidbody.constraints = RigidbodyConstraints.FreezePositionX;
-				rigidbody.constraints = RigidbodyConstraints.FreezePositionY;
-				rigidbody.constraints = RigidbodyConstraints.FreezePositionZ;
+				rigidbody.constraints |= RigidbodyConstraints.FreezePositionY;
+				rigidbody.constraints |= RigidbodyConstraints.FreezePositionZ;
 			}
 		
 		void Update ()
@@ -104,7 +104,8 @@ public class PatrolingEnemy : MonoBehaviour
 		}
 
 		void AttackCheck(){
-				if (Vector3.Distance (player.transform.position, gameObject.transform.position) < attackStartDistance) {
+				// The player is gone once it dies or the level is cleared.
+				if (player != null && Vector3.Distance (player.transform.position, gameObject.transform.position) < attackStartDistance) {
 						gameObject.GetComponent<EnemyAttack>().enabled = true;
 						// Disabling this script stops Update, so patrol movement and rotation
 						// cease.

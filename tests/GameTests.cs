@@ -196,6 +196,11 @@ public class GameTests {
 		Assert.Equal (5, PlayerPrefs.GetInt ("LevelsCleared"));
 		Run ("click game3");
 		Assert.Equal ("Level3", Application.loadedLevelName);
+
+		// Replaying an earlier level keeps the progress made.
+		Start (3, () => PlayerPrefs.SetInt ("LevelsDone", 5));
+		Run ("hit GirlFriend Player");
+		Assert.Equal (5, PlayerPrefs.GetInt ("LevelsDone"));
 	}
 
 	[Fact]
