@@ -63,11 +63,10 @@ public class PatrolingEnemy : MonoBehaviour
 								//Then for our routeDecision we take it modulo 
 								//the target array length
 
-								int newRandomRoute = randomRoute + 1;
 								// Picks the next index when the random roll repeats the current
 								// route. With 4 targets, current 3 and roll 3, this gives 0. A
 								// single target always yields 0.
-								routeDecision = newRandomRoute % target.Length;
+								routeDecision = (randomRoute + 1) % target.Length;
 						}
 				}
 
