@@ -7,7 +7,7 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job of the game through the example's scenes and typed commands, then the rules they rest on.
+/// Each part of the game through the example's scenes and typed commands, then the rules they rest on.
 /// </summary>
 public class GameTests {
 
